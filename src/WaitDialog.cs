@@ -206,6 +206,8 @@ namespace Whiteboard
 			Pen pen = new Pen(Color.Transparent,1);
 			g.DrawPath(pen,myPath);
 			this.Region = new Region(myPath);
+			pen.Dispose();
+			myPath.Dispose();
 			base.OnPaint(e);
 		}
 
