@@ -37,26 +37,26 @@ namespace Whiteboard
 			{
 				// Lock-free add: retries until no other thread replaced the delegate between the
 				// read and the exchange.
-				CancelHandler cancelHandler2, cancelHandler3;
-				cancelHandler3 = cancelHandler;
+				CancelHandler expected, current;
+				current = cancelHandler;
 				do
 				{
-					cancelHandler2 = cancelHandler3;
-					cancelHandler3 = System.Threading.Interlocked.CompareExchange<CancelHandler>(ref cancelHandler, (CancelHandler)System.Delegate.Combine(cancelHandler2, value), cancelHandler2);
+					expected = current;
+					current = System.Threading.Interlocked.CompareExchange<CancelHandler>(ref cancelHandler, (CancelHandler)System.Delegate.Combine(expected, value), expected);
 				}
-				while (cancelHandler3 != cancelHandler2);
+				while (current != expected);
 			}
 			remove
 			{
 				// Same retry loop as add, so concurrent removes never lose an update.
-				CancelHandler cancelHandler2, cancelHandler3;
-				cancelHandler3 = cancelHandler;
+				CancelHandler expected, current;
+				current = cancelHandler;
 				do
 				{
-					cancelHandler2 = cancelHandler3;
-					cancelHandler3 = System.Threading.Interlocked.CompareExchange<CancelHandler>(ref cancelHandler, (CancelHandler)System.Delegate.Remove(cancelHandler2, value), cancelHandler2);
+					expected = current;
+					current = System.Threading.Interlocked.CompareExchange<CancelHandler>(ref cancelHandler, (CancelHandler)System.Delegate.Remove(expected, value), expected);
 				}
-				while (cancelHandler3 != cancelHandler2);
+				while (current != expected);
 			}
 		}
 		/// <summary>
