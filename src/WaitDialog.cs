@@ -156,7 +156,7 @@ namespace Whiteboard
 			{
 				// Integer division: the step is usually 1, and 2 for amount 1 (perSec 2 /
 				// increment 1).
-				amount += System.Convert.ToInt32(perSec / increment);
+				amount += perSec / increment;
 				if (amount > 90)
 				{
 					amount = 90;
