@@ -87,7 +87,7 @@ namespace Whiteboard
 			// 
 			this.cancel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 
-			this.cancel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(229)), ((System.Byte)(240)), ((System.Byte)(250)));
+			this.cancel.BackColor = System.Drawing.Color.FromArgb(229, 240, 250);
 
 			this.cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;			
 			this.cancel.Location = new System.Drawing.Point(50, 80);
@@ -126,7 +126,7 @@ namespace Whiteboard
 			// WaitDialog
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(103)), ((System.Byte)(161)), ((System.Byte)(219)));
+			this.BackColor = System.Drawing.Color.FromArgb(103, 161, 219);
 			this.ClientSize = new System.Drawing.Size(200, 115);
 			this.ControlBox = false;
 			this.Controls.Add(this.progressBar);
